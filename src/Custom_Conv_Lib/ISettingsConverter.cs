@@ -1,0 +1,9 @@
+namespace Obtanix
+{
+    using Obtanix.SettingsConversion;
+
+    public interface ISettingsConverter
+        {
+            void Convert (IUserMessages userMessages);
+        }
+}
