@@ -23,7 +23,7 @@ namespace Obtanix
                     {
                         if (_settingsAccess.SourceSettingNames.Contains(originalParameterName))
                         {
-                            _settingsAccess.AddTargetBasicSetting(targetParameterName, (IConvertible) _settingsAccess.SourceBasicSetting(originalParameterName).Value.ToDouble(CultureInfo.CurrentCulture));
+                            _settingsAccess.AddTargetBasicSetting(targetParameterName, _settingsAccess.SourceBasicSetting(originalParameterName).Value);
                         }
                         else
                         {
@@ -34,7 +34,7 @@ namespace Obtanix
                     {
                         if (_settingsAccess.SourceSettingNames.Contains(originalParameterName))
                         {
-                            _settingsAccess.AddTargetBasicSetting(targetParameterName, (IConvertible) _settingsAccess.SourceBasicSetting(originalParameterName).Value.ToDouble(CultureInfo.CurrentCulture));
+                            _settingsAccess.AddTargetBasicSetting(targetParameterName, _settingsAccess.SourceBasicSetting(originalParameterName).Value);
                         }
                         else
                         {
@@ -70,7 +70,7 @@ namespace Obtanix
                     if (_settingsAccess.SourceSettingNames.Contains(originalParameterName))
                     {
                         value = _settingsAccess.SourceBasicSetting(originalParameterName).Value.ToDouble(CultureInfo.CurrentCulture);
-                        if ((value < minimumRange.ToDouble(CultureInfo.CurrentCulture)) || (value > maximumRange.ToDouble(CultureInfo.CurrentCulture)))
+                        if ((value < minimumRange.ToDouble(CultureInfo.InvariantCulture)) || (value > maximumRange.ToDouble(CultureInfo.InvariantCulture)))
                         {
                             if (isInMapFile)
                             {

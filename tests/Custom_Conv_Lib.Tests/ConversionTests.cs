@@ -2,6 +2,7 @@ namespace Obtanix.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using Obtanix.SettingsConversion;
     using Xunit;
 
@@ -17,26 +18,39 @@ namespace Obtanix.Tests
             return settingsAccess;
         }
 
-        [Fact]
-        public void Version122_CustomerSettings_ResetsOutOfRangeSupplyPressureAndCarriesAnalogOutputMode()
+        [Theory]
+        [InlineData(Version122)]
+        [InlineData(Version114)]
+        public void CustomerSettings_ResetsOutOfRangeSupplyPressureAndCarriesTextAnalogOutputMode(string sidSpecification)
         {
-            SettingsAccess settingsAccess = Convert(Version122,
-                new Dictionary<string, IConvertible> { { "_AnalogInputParams._Mode", "0-10 V" }, { "_VaristrokeUserParms._SupplyPressure", "600" }, { "_AnalogOutputParams._Mode", "2" } },
+            SettingsAccess settingsAccess = Convert(sidSpecification,
+                new Dictionary<string, IConvertible> { { "_AnalogInputParams._Mode", "0-10 V" }, { "_VaristrokeUserParms._SupplyPressure", "600" }, { "_AnalogOutputParams._Mode", "0-10 V" } },
                 new Dictionary<string, IConvertible> { { "_VaristrokeUserParms._SupplyPressure", "300" }, { "_AnalogOutputParams._Mode", "TURNED OFF" } });
 
             Assert.Equal("498.9299", settingsAccess.TargetBasicSetting("_VaristrokeUserParms._SupplyPressure").Value);
-            Assert.Equal<object>(2.0, settingsAccess.TargetBasicSetting("_AnalogOutputParams._Mode").Value);
+            Assert.Equal("0-10 V", settingsAccess.TargetBasicSetting("_AnalogOutputParams._Mode").Value);
         }
 
-        [Fact]
-        public void Version122_InRangeSupplyPressureStaysAndMissingAnalogOutputModeIsDefaulted()
+        [Theory]
+        [InlineData(Version122)]
+        [InlineData(Version114)]
+        public void CustomerSettings_InRangeSupplyPressureStaysUnderCommaDecimalCultureAndMissingAnalogOutputModeIsDefaulted(string sidSpecification)
         {
-            SettingsAccess settingsAccess = Convert(Version122,
-                new Dictionary<string, IConvertible> { { "_AnalogInputParams._Mode", "0-10 V" }, { "_VaristrokeUserParms._SupplyPressure", "100" } },
-                new Dictionary<string, IConvertible> { { "_VaristrokeUserParms._SupplyPressure", "300" } });
+            CultureInfo previousCulture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                SettingsAccess settingsAccess = Convert(sidSpecification,
+                    new Dictionary<string, IConvertible> { { "_AnalogInputParams._Mode", "0-10 V" }, { "_VaristrokeUserParms._SupplyPressure", "100" } },
+                    new Dictionary<string, IConvertible> { { "_VaristrokeUserParms._SupplyPressure", "300" } });
 
-            Assert.Equal("300", settingsAccess.TargetBasicSetting("_VaristrokeUserParms._SupplyPressure").Value);
-            Assert.Equal("TURNED OFF", settingsAccess.TargetBasicSetting("_AnalogOutputParams._Mode").Value);
+                Assert.Equal("300", settingsAccess.TargetBasicSetting("_VaristrokeUserParms._SupplyPressure").Value);
+                Assert.Equal("TURNED OFF", settingsAccess.TargetBasicSetting("_AnalogOutputParams._Mode").Value);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = previousCulture;
+            }
         }
 
         [Fact]
