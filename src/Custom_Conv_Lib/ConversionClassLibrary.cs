@@ -42,20 +42,14 @@ namespace Obtanix
 
             void ExecuteVS_II54186716NEWVersion122Converter(ISettingsAccess2 settingsAccess, IUserMessages userMessages)
             {
-                if (_VS_II54186716NEWVersion122Converter == null)
-                {
-                    _VS_II54186716NEWVersion122Converter = new VS_II54186716NEWVersion122Converter(settingsAccess);
-                }
+                _VS_II54186716NEWVersion122Converter = new VS_II54186716NEWVersion122Converter(settingsAccess);
                 _VS_II54186716NEWVersion122Converter.Convert(userMessages);
             }
 
 
             void ExecuteVS_II54186716NEWVersion114Converter(ISettingsAccess2 settingsAccess, IUserMessages userMessages)
             {
-                if (_VS_II54186716NEWVersion114Converter == null)
-                {
-                    _VS_II54186716NEWVersion114Converter = new VS_II54186716NEWVersion114Converter(settingsAccess);
-                }
+                _VS_II54186716NEWVersion114Converter = new VS_II54186716NEWVersion114Converter(settingsAccess);
                 _VS_II54186716NEWVersion114Converter.Convert(userMessages);
             }
 
