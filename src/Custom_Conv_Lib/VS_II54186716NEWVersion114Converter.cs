@@ -53,9 +53,9 @@ namespace Obtanix
                 IConvertible fromMapFile = initialFromMapFile;
                 if (_settingsAccess.SourceSettingNames.Contains(originalParameterName))
                 {
-                    if (valueMappings.ContainsKey((_settingsAccess.SourceBasicSetting(originalParameterName).Value).ToString()))
+                    if (valueMappings.ContainsKey(_settingsAccess.SourceBasicSetting(originalParameterName).Value.ToString()))
                     {
-                        fromMapFile = (_settingsAccess.SourceBasicSetting(originalParameterName).Value).ToString();
+                        fromMapFile = _settingsAccess.SourceBasicSetting(originalParameterName).Value.ToString();
                     }
                 }
                 ConvertParameter(originalParameterName, targetParameterName, parameterSettingsGroups, isInMapFile, fromMapFile, initialFromTargetSid);
@@ -110,7 +110,7 @@ namespace Obtanix
             settingsGroupsGroup0.Add("Software update settings");
             if (settingsGroupsGroup0.Contains(_settingsGroup))
             {
-                if (((_settingsAccess.SourceBasicSetting("_AnalogInputParams._Mode").Value).ToString() == "4-20 mA Latched") || ((_settingsAccess.SourceBasicSetting("_AnalogInputParams._Mode").Value).ToString() == "4-20 mA Not Latched"))
+                if ((_settingsAccess.SourceBasicSetting("_AnalogInputParams._Mode").Value.ToString() == "4-20 mA Latched") || (_settingsAccess.SourceBasicSetting("_AnalogInputParams._Mode").Value.ToString() == "4-20 mA Not Latched"))
                 {
                     _settingsAccess.EditSettings(new string[]{ "_AnalogInputParams._Mode" });
                 }

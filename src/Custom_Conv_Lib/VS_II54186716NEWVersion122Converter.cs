@@ -53,9 +53,9 @@ namespace Obtanix
                 IConvertible fromMapFile = initialFromMapFile;
                 if (_settingsAccess.SourceSettingNames.Contains(originalParameterName))
                 {
-                    if (valueMappings.ContainsKey((_settingsAccess.SourceBasicSetting(originalParameterName).Value).ToString()))
+                    if (valueMappings.ContainsKey(_settingsAccess.SourceBasicSetting(originalParameterName).Value.ToString()))
                     {
-                        fromMapFile = (_settingsAccess.SourceBasicSetting(originalParameterName).Value).ToString();
+                        fromMapFile = _settingsAccess.SourceBasicSetting(originalParameterName).Value.ToString();
                     }
                 }
                 ConvertParameter(originalParameterName, targetParameterName, parameterSettingsGroups, isInMapFile, fromMapFile, initialFromTargetSid);
