@@ -42,20 +42,16 @@ namespace Obtanix
 
             void ExecuteVS_II54186716NEWVersion122Converter(ISettingsAccess2 settingsAccess, IUserMessages userMessages)
             {
-                _VS_II54186716NEWVersion122Converter = new VS_II54186716NEWVersion122Converter(settingsAccess);
-                _VS_II54186716NEWVersion122Converter.Convert(userMessages);
+                new VS_II54186716NEWVersion122Converter(settingsAccess).Convert(userMessages);
             }
 
 
             void ExecuteVS_II54186716NEWVersion114Converter(ISettingsAccess2 settingsAccess, IUserMessages userMessages)
             {
-                _VS_II54186716NEWVersion114Converter = new VS_II54186716NEWVersion114Converter(settingsAccess);
-                _VS_II54186716NEWVersion114Converter.Convert(userMessages);
+                new VS_II54186716NEWVersion114Converter(settingsAccess).Convert(userMessages);
             }
 
 
-            VS_II54186716NEWVersion122Converter _VS_II54186716NEWVersion122Converter;
-            VS_II54186716NEWVersion114Converter _VS_II54186716NEWVersion114Converter;
             Dictionary<string, Action<ISettingsAccess2, IUserMessages>> _conversionClasses = new Dictionary<string, Action<ISettingsAccess2, IUserMessages>>();
         }
 }
